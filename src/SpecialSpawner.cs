@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty component with no behaviour of its own.
+/// </summary>
+public class SpecialSpawner : MonoBehaviour {
+
+	void Start () {
+	
+	}
+}
