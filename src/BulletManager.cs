@@ -53,6 +53,7 @@ if (bulletsCache.Count > 0) {
 				} else {
 			Bullet _bullet = (Bullet)Instantiate (bulletPrefab, Vector3.zero, Quaternion.identity);
 						m_bulletsInCache = bulletsCache.Count;
+			_bullet.m_damage = damage;
 			_bullet.Activate(position,direction, force);
 				}
 

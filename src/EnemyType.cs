@@ -12,5 +12,7 @@ public enum EnemyType{
 	
 	Zombird,
 	
-	Boss
+	Boss,
+
+	Shaggy
 }

@@ -17,6 +17,8 @@ public class PlayButton : MonoBehaviour {
 	{
 		
 		PlayerInputmanager.instance.menuMode = false;
+		// The tap that starts the run is not also handled as a shot.
+		PlayerInputmanager.instance.leaveOneClick = true;
 		// Turning off the collider stops a second tap from starting the game again.
 		GetComponent<Collider> ().enabled = false;
 		GameManager.instance.PlayGame ();
