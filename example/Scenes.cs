@@ -340,7 +340,7 @@ public static class Scenes
         }
         zombie.colliders = crawler
             ? new[] { Part("Head", BodyPartCollider.Head, 0.6f, 0, 0.5f, 0.5f), Part("Body", BodyPartCollider.Body, -0.1f, 0, 0.9f, 0.5f), Part("Legs", BodyPartCollider.Legs, -0.8f, 0, 0.5f, 0.5f) }
-            : new[] { Part("Head", BodyPartCollider.Head, 0, 1.1f, 0.6f, 0.6f), Part("Body", BodyPartCollider.Body, 0, 0.3f, 0.8f, 1), Part("Legs", BodyPartCollider.Legs, 0, -0.55f, 0.8f, 0.7f) };
+            : new[] { Part("Head", BodyPartCollider.Head, 0, 1.1f, 0.6f, 0.6f), Part("Body", BodyPartCollider.Body, 0, 0.3f, 0.7f, 1), Part("Legs", BodyPartCollider.Legs, 0, -0.55f, 1, 0.7f) };
         var coin = Obj("Coin", 0, 2, 0, go);
         Sprite(coin, "coin", false);
         Box(coin, 0.6f, 0.6f, false);
@@ -383,8 +383,8 @@ public static class Scenes
         boss.bossType = BossType.Tusk;
         boss.initialHealth = 20;
         boss.walkSpeed = 1.5f;
-        boss.DistanceStart = 100;
-        boss.DistanceInterval = 150;
+        boss.DistanceStart = 120;
+        boss.DistanceInterval = 100;
         var spark = ParticlePrefab("BossSpark");
         BossCollider Part(string name, BossColliderType type, float x, float y, float width, float height)
         {

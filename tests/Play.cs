@@ -10,14 +10,19 @@ using Xunit;
 public abstract class Play
 {
     protected readonly List<string> Lines = new List<string>();
+    /// <summary>The game time at which each line came.</summary>
+    protected readonly List<float> Times = new List<float>();
 
     protected void Start(int level, bool android = false)
     {
-        Engine.Output = Lines.Add;
+        Engine.Output = line =>
+        {
+            Lines.Add(line);
+            Times.Add(Time.realtimeSinceStartup);
+        };
         Driver.Start(level, android);
     }
 
-    protected bool Printed(string line) => Lines.Contains(line);
     protected int Count(string line) => Lines.Count(l => l == line);
 
     protected static GameObject Find(string name) => Engine.SceneObjects.First(o => o.name == name);
@@ -29,5 +34,44 @@ public abstract class Play
         Start(1, android);
         Driver.Wait(1);
         Driver.Tap(0, 0.3f);
+    }
+}
+
+public abstract class Run : Play
+{
+    protected static List<ZombieBasic> Zombies => EnemiesManager.instance.spawnedEnemies;
+    protected static bool Over => MyPlayer.instance.life < 0;
+
+    /// <summary>Waits frame by frame until the condition holds, at most max seconds.</summary>
+    protected static bool WaitFor(System.Func<bool> condition, float max)
+    {
+        for (int i = (int)(max * 60); i > 0 && !condition(); i--) Driver.Wait(1 / 60f);
+        return condition();
+    }
+
+    /// <summary>Taps so that the shot from the muzzle meets the point after the shot's flight, dropping as it flies.</summary>
+    protected static void ShootAt(Vector3 point, float speed = 0)
+    {
+        var muzzle = PlayerInputmanager.instance.gun.transform.position;
+        var hand = MyPlayer.instance.ShooterHand.transform.position;
+        float t = (point - muzzle).magnitude / 32f;
+        Driver.Tap(point.x + speed * (t + 2 / 60f) + hand.x - muzzle.x, point.y + 4.9f * t * t + hand.y - muzzle.y);
+    }
+
+    /// <summary>Shoots the head of each zombie that comes near, as a player keeping them off does.</summary>
+    protected static void Defend(float seconds)
+    {
+        float end = Time.realtimeSinceStartup + seconds;
+        while (Time.realtimeSinceStartup < end && !Over)
+        {
+            var zombie = Zombies.Where(z => !z.Died && z.transform.position.x > -3).OrderByDescending(z => z.transform.position.x).FirstOrDefault();
+            if (zombie == null || MyPlayer.instance.reloading)
+            {
+                Driver.Wait(0.1f);
+                continue;
+            }
+            ShootAt(zombie.colliders[0].transform.position, zombie.attacking ? 0 : zombie.walkSpeed + BackgroundManager.instance.scrollSpeed);
+            Driver.Wait(0.15f);
+        }
     }
 }

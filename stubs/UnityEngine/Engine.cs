@@ -284,15 +284,13 @@ namespace UnityEngine
             }
         }
 
-        static (float x0, float y0, float x1, float y1) Box(Collider c, Rigidbody body)
-        {
-            var p = c.transform.position;
-            float hx = c.size.x / 2, hy = c.size.y / 2;
-            var q = body is null ? p : p - body.velocity * Time.deltaTime;
-            return (Math.Min(p.x, q.x) - hx, Math.Min(p.y, q.y) - hy, Math.Max(p.x, q.x) + hx, Math.Max(p.y, q.y) + hy);
-        }
+        static bool Inside(Collider c, Vector3 at, Vector3 point) =>
+            Math.Abs(point.x - at.x) <= c.size.x / 2 && Math.Abs(point.y - at.y) <= c.size.y / 2;
 
-        /// <summary>Bodies move; colliders that start to overlap, one of them with a body, get OnTriggerEnter.</summary>
+        /// <summary>
+        /// Bodies move; colliders that start to overlap, one of them with a body, get OnTriggerEnter,
+        /// in the order they meet. A body's move is checked in steps, so a fast one hits what it passes.
+        /// </summary>
         static void Physics()
         {
             float dt = Time.deltaTime;
@@ -303,21 +301,36 @@ namespace UnityEngine
                 r.transform.position += r.velocity * dt;
             }
             var live = colliders.Where(c => c.enabled && !c.gameObject.prefab).ToArray();
-            var body = live.Select(c => c.GetComponent<Rigidbody>()).ToArray();
-            var box = live.Select((c, i) => Box(c, body[i])).ToArray();
+            var to = live.Select(c => c.transform.position).ToArray();
+            var from = new Vector3[live.Length];
+            var steps = new int[live.Length];
+            for (int i = 0; i < live.Length; i++)
+            {
+                var body = live[i].GetComponent<Rigidbody>();
+                var move = body is null ? Vector3.zero : body.velocity * dt;
+                from[i] = to[i] - move;
+                steps[i] = body is null ? 0 : Math.Clamp((int)MathF.Ceiling(2 * move.magnitude / Math.Max(0.01f, Math.Min(live[i].size.x, live[i].size.y))), 1, 50);
+            }
             var now = new HashSet<(Collider, Collider)>();
-            var enter = new List<(Collider a, Collider b)>();
+            var enter = new List<(float when, Collider a, Collider b)>();
             for (int i = 0; i < live.Length; i++)
                 for (int j = i + 1; j < live.Length; j++)
                 {
-                    if (body[i] is null && body[j] is null) continue;
-                    if (box[i].x0 > box[j].x1 || box[j].x0 > box[i].x1 || box[i].y0 > box[j].y1 || box[j].y0 > box[i].y1) continue;
-                    var pair = (live[i], live[j]);
-                    now.Add(pair);
-                    if (!touching.Contains(pair)) enter.Add(pair);
+                    int n = Math.Max(steps[i], steps[j]);
+                    if (n == 0) continue;
+                    for (int k = 1; k <= n; k++)
+                    {
+                        float f = (float)k / n;
+                        var d = from[i] + (to[i] - from[i]) * f - (from[j] + (to[j] - from[j]) * f);
+                        if (Math.Abs(d.x) > (live[i].size.x + live[j].size.x) / 2 || Math.Abs(d.y) > (live[i].size.y + live[j].size.y) / 2) continue;
+                        var pair = (live[i], live[j]);
+                        now.Add(pair);
+                        if (!touching.Contains(pair)) enter.Add((f, live[i], live[j]));
+                        break;
+                    }
                 }
             touching = now;
-            foreach (var (a, b) in enter)
+            foreach (var (_, a, b) in enter.OrderBy(e => e.when))
             {
                 if (!a.enabled || !b.enabled || a.destroyed || b.destroyed) continue;
                 Send(a.gameObject, "OnTriggerEnter", b);
@@ -340,8 +353,7 @@ namespace UnityEngine
             foreach (var c in colliders)
             {
                 if (!c.enabled || c.gameObject.prefab) continue;
-                var b = Box(c, null);
-                if (w.x < b.x0 || w.x > b.x1 || w.y < b.y0 || w.y > b.y1) continue;
+                if (!Inside(c, c.transform.position, w)) continue;
                 if (best is null || c.transform.position.z < best.transform.position.z) best = c;
             }
             if (!(best is null)) Send(best.gameObject, "OnMouseDown", null);
