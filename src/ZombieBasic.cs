@@ -11,7 +11,7 @@ public class ZombieBasic : MonoBehaviour {
 	public float healt;
 	public int initialHealth;
 	public float walkSpeed;
-	public float attackDistance = 1.5f;
+	public float attackDistance = 2f;
 	public float dieDelay = 1.5f;
 	public int State;
 	public bool attacking;

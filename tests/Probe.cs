@@ -8,17 +8,19 @@ public class Probe : Run
 {
     readonly ITestOutputHelper o;
     public Probe(ITestOutputHelper o) { this.o = o; }
-    static Boss FindObj() => Find("Boss").GetComponent<Boss>();
     [Fact]
     public void P()
     {
         StartRun();
-        for (int i = 0; i < 30; i++)
-        {
-            Defend(5);
-            o.WriteLine($"{Time.realtimeSinceStartup} life {MyPlayer.instance.life} kills {GUIManager.instance.GUIZombiesKills} dist {GUIManager.instance.GUIDistance} mag {MyPlayer.instance.magazine} crates {Engine.SceneObjects.Count(g => g.name == "Crate(Clone)")} hat {BackgroundManager.instance.Hat.timer} {BackgroundManager.instance.Hat.spawned} boss {FindObj().bossState} {FindObj().transform.position}");
-            foreach (var c in Engine.SceneObjects.Where(g => g.name == "Crate(Clone)")) o.WriteLine($"  crate {c.transform.position} {c.GetComponent<GunBox>().gunType}");
+        Assert.True(WaitFor(() => Zombies.Any(z => z.type == EnemyType.Croul && z.transform.position.x > -4 && ((ZombieCraul)z).jumpTimer < 2), 30));
+        var crawler = (ZombieCraul)Zombies.First(z => z.type == EnemyType.Croul);
+        foreach (var z in Zombies) o.WriteLine($"{z.name} {z.type} {z.transform.position} {z.Died}");
+        ShootAt(crawler.colliders[0].transform.position, crawler.walkSpeed + BackgroundManager.instance.scrollSpeed);
+        for (int i = 0; i < 15; i++) {
+            var b = Engine.SceneObjects.Select(g => g.GetComponent<Bullet>()).FirstOrDefault(x => x && x.activated);
+            o.WriteLine($"{Time.realtimeSinceStartup} crawler {crawler.transform.position} head {crawler.colliders[0].transform.position} t {crawler.jumpTimer} bullet {b?.transform.position} {crawler.healt}");
+            Driver.Wait(1/60f);
         }
-        o.WriteLine(string.Join("\n", Lines.Where(l => !l.StartsWith("iType") && !l.StartsWith("sound Pistol"))));
+        o.WriteLine(string.Join("\n", Lines.TakeLast(10)));
     }
 }
