@@ -49,21 +49,30 @@ public abstract class Run : Play
         return condition();
     }
 
-    /// <summary>Taps so that the shot from the muzzle meets the point after the shot's flight, dropping as it flies.</summary>
-    protected static void ShootAt(Vector3 point, float speed = 0)
+        /// <summary>Taps so that the shot from the muzzle meets the point, moving at speed to the right or at velocity, as the shot drops.</summary>
+    protected static void ShootAt(Vector3 point, float speed = 0) => ShootAt(point, Vector3.right * speed);
+
+    protected static void ShootAt(Vector3 point, Vector3 velocity)
     {
         var muzzle = PlayerInputmanager.instance.gun.transform.position;
         var hand = MyPlayer.instance.ShooterHand.transform.position;
         float t = (point - muzzle).magnitude / 32f;
-        Driver.Tap(point.x + speed * (t + 2 / 60f) + hand.x - muzzle.x, point.y + 4.9f * t * t + hand.y - muzzle.y);
+        var at = point + velocity * (t + 2 / 60f);
+        Driver.Tap(at.x + hand.x - muzzle.x, at.y + 4.9f * t * t + hand.y - muzzle.y);
     }
 
     /// <summary>Shoots the head of each zombie that comes near, as a player keeping them off does.</summary>
     protected static void Defend(float seconds)
     {
+        Assert.True(Time.realtimeSinceStartup < 300, "the run went on too long");
         float end = Time.realtimeSinceStartup + seconds;
-        while (Time.realtimeSinceStartup < end && !Over)
+        while (Time.realtimeSinceStartup < end)
         {
+            if (Over)
+            {
+                Driver.Wait(end - Time.realtimeSinceStartup);
+                break;
+            }
             var zombie = Zombies.Where(z => !z.Died && z.transform.position.x > -3).OrderByDescending(z => z.transform.position.x).FirstOrDefault();
             if (zombie == null || MyPlayer.instance.reloading)
             {
