@@ -10,13 +10,12 @@ public static class Driver
 {
     static Vector3 heldAt;
 
-    /// <summary>Builds level from a fresh start and runs its first frame; android makes taps come as touches.</summary>
+    /// <summary>Builds level from a fresh start; android makes taps come as touches.</summary>
     public static void Start(int level, bool android = false)
     {
         CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
         Scenes.Register();
         Engine.Start(level, android ? RuntimePlatform.Android : RuntimePlatform.LinuxPlayer);
-        Engine.Frame();
     }
 
     public static void Wait(float seconds)

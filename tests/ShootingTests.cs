@@ -32,6 +32,20 @@ public class ShootingTests : Run
     }
 
     [Fact]
+    public void Touches_on_android_start_the_run_and_fire_when_the_touch_ends()
+    {
+        StartRun(android: true);
+        Assert.True(MyPlayer.instance.m_controled);
+        Driver.Wait(0.5f);
+        Driver.Press(0, 4);
+        Driver.Wait(0.5f);
+        Assert.DoesNotContain(Lines, l => l.StartsWith("sound PistolShot"));
+        Driver.Release();
+        Assert.Single(Lines, l => l.StartsWith("sound PistolShot"));
+        Assert.Equal(7, MyPlayer.instance.magazine);
+    }
+
+    [Fact]
     public void Empty_pistol_reloads_eight_rounds()
     {
         StartRun();

@@ -36,7 +36,7 @@ namespace UnityEngine
         /// <summary>Every live object of the scene but the prefabs, in the order they were made.</summary>
         public static IEnumerable<GameObject> SceneObjects => objects.Where(o => !o.prefab);
 
-        /// <summary>A fresh start: everything goes, time and input begin again, and level is built.</summary>
+        /// <summary>A fresh start: everything goes, time and input begin again, and level is built and started.</summary>
         public static void Start(int level, RuntimePlatform platform)
         {
             foreach (var go in objects.ToArray()) Kill(go);
@@ -90,12 +90,7 @@ namespace UnityEngine
             Time.deltaTime = FrameTime * Time.timeScale;
             Time.scaled += Time.deltaTime;
             Time.real += FrameTime;
-            foreach (var b in behaviours.ToArray())
-                if (Runs(b) && !b.started)
-                {
-                    b.started = true;
-                    Call(b, "Start");
-                }
+            StartAll();
             Physics();
             MouseEvents();
             foreach (var b in behaviours.ToArray()) if (Runs(b) && b.started) Call(b, "Update");
@@ -116,6 +111,16 @@ namespace UnityEngine
             Input.key = KeyCode.None;
         }
 
+        static void StartAll()
+        {
+            foreach (var b in behaviours.ToArray())
+                if (Runs(b) && !b.started)
+                {
+                    b.started = true;
+                    Call(b, "Start");
+                }
+        }
+
         static bool Runs(Behaviour b) => !b.destroyed && b.enabled && !b.gameObject.prefab;
 
         static void Load(int level)
@@ -129,6 +134,7 @@ namespace UnityEngine
             var list = toWake.ToList();
             toWake.Clear();
             Wake(list);
+            StartAll();
         }
 
         internal static void Register(GameObject go) => objects.Add(go);
