@@ -13,9 +13,13 @@ public class IntroTests : Play
         Assert.DoesNotContain("sign in", Lines);
         Driver.Wait(0.2f);
         Assert.Contains("sign in", Lines);
-        Driver.Wait(0.5f);
+        Driver.Wait(0.3f);
+        Assert.NotEqual(0, logo.transform.localEulerAngles.z);
+        Driver.Wait(0.2f);
         Assert.Equal(new Vector3(0, 0, -10).ToString(), logo.transform.position.ToString());
-        Driver.Wait(3.1f);
+        Driver.Wait(1);
+        Assert.Equal(0, logo.transform.localEulerAngles.z);
+        Driver.Wait(2.1f);
         Assert.InRange(fade.color.a, 0.01f, 0.2f);
         Assert.Equal(0, Application.loadedLevel);
         Driver.Wait(2);
