@@ -49,7 +49,7 @@ public abstract class Run : Play
         return condition();
     }
 
-        /// <summary>Taps so that the shot from the muzzle meets the point, moving at speed to the right or at velocity, as the shot drops.</summary>
+    /// <summary>Taps so that the shot from the muzzle meets the point, moving at speed to the right or at velocity, as the shot drops.</summary>
     protected static void ShootAt(Vector3 point, float speed = 0) => ShootAt(point, Vector3.right * speed);
 
     protected static void ShootAt(Vector3 point, Vector3 velocity)
