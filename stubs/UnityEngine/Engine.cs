@@ -67,7 +67,7 @@ namespace UnityEngine
         public static void SetPointer(TouchPhase? phase, Vector3 pixels)
         {
             Input.touches.Clear();
-            Input.down = Input.held = Input.up = false;
+            Input.down = Input.up = false;
             if (phase == null) return;
             if (Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer)
             {
@@ -77,7 +77,6 @@ namespace UnityEngine
             Input.mousePosition = pixels;
             Input.down = phase == TouchPhase.Began;
             Input.up = phase == TouchPhase.Ended;
-            Input.held = !Input.up;
         }
 
         /// <summary>A key held down for the next frame only.</summary>
@@ -290,9 +289,6 @@ namespace UnityEngine
             }
         }
 
-        static bool Inside(Collider c, Vector3 at, Vector3 point) =>
-            Math.Abs(point.x - at.x) <= c.size.x / 2 && Math.Abs(point.y - at.y) <= c.size.y / 2;
-
         /// <summary>
         /// Bodies move; colliders that start to overlap, one of them with a body, get OnTriggerEnter,
         /// in the order they meet. A body's move is checked in steps, so a fast one hits what it passes.
@@ -359,7 +355,8 @@ namespace UnityEngine
             foreach (var c in colliders)
             {
                 if (!c.enabled || c.gameObject.prefab) continue;
-                if (!Inside(c, c.transform.position, w)) continue;
+                var at = c.transform.position;
+                if (Math.Abs(w.x - at.x) > c.size.x / 2 || Math.Abs(w.y - at.y) > c.size.y / 2) continue;
                 if (best is null || c.transform.position.z < best.transform.position.z) best = c;
             }
             if (!(best is null)) Send(best.gameObject, "OnMouseDown", null);

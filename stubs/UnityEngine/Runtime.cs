@@ -26,20 +26,19 @@ namespace UnityEngine
 
     public static class Input
     {
-        internal static bool down, held, up;
+        internal static bool down, up;
         internal static KeyCode key;
         internal static readonly List<Touch> touches = new List<Touch>();
 
         public static Vector3 mousePosition { get; internal set; }
         public static bool GetMouseButtonDown(int button) => button == 0 && down;
-        public static bool GetMouseButton(int button) => button == 0 && held;
         public static bool GetMouseButtonUp(int button) => button == 0 && up;
         public static int touchCount => touches.Count;
         public static Touch GetTouch(int index) => touches[index];
         public static bool GetKeyDown(KeyCode k) => k != KeyCode.None && key == k;
     }
 
-    public enum RuntimePlatform { LinuxPlayer, WindowsPlayer, Android, IPhonePlayer }
+    public enum RuntimePlatform { LinuxPlayer, Android, IPhonePlayer }
 
     public static class Application
     {
