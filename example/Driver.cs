@@ -79,7 +79,7 @@ public static class Driver
         return false;
     }
 
-    /// <summary>The game time and the level, then each renderer that shows: name, position, sprite or text.</summary>
+    /// <summary>The time since the start (it runs on while the game is paused) and the level, then each renderer that shows: name, position, sprite or text.</summary>
     public static string Screen()
     {
         var text = new StringBuilder($"time {Time.realtimeSinceStartup:0.00} level {Application.loadedLevel}\n");

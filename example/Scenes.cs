@@ -114,7 +114,7 @@ public static class Scenes
         Engine.MakePrefab(test.bulletPrefab);
         test.Reka = Obj("Hand", 5, -1.7f, 0);
         Sprite(test.Reka, "reka_prawa");
-        test.lufa = Obj("Muzzle", -0.8f, 0.1f, 0, test.Reka);
+        test.lufa = Obj("Muzzle", 0, 0, 0, test.Reka);
         test.Crosshair = Obj("Crosshair", 0, 0, -1);
         Sprite(test.Crosshair, "crosshair");
         test.speed = 2;
@@ -249,7 +249,7 @@ public static class Scenes
         player.HandPositionShootgun = new Vector3(-0.4f, 0.25f, -0.1f);
         var hand = Obj("Hand", -0.3f, 0.3f, -0.1f, go);
         player.ShooterHand = Sprite(hand, "reka_prawa");
-        muzzle = Obj("Muzzle", -0.8f, 0.1f, 0, hand);
+        muzzle = Obj("Muzzle", 0, 0, 0, hand);
         head = Obj("PlayerHead", 0, 1, 0, go);
         player.reload = Sound("ReloadSound", go);
         player.shoot = new[] { Sound("PistolShot1", go), Sound("PistolShot2", go) };
@@ -303,7 +303,9 @@ public static class Scenes
     {
         var go = Obj("CrossAd", 0, -10, 5);
         var ad = go.AddComponent<CrossAd>();
-        ad.Curtain = Tiled(Obj("CrossAdCurtain", 0, 0, -1, go), "curtain", 1280, 720);
+        // In front of the menu and behind the four buttons, the curtain takes the taps that reach it.
+        ad.Curtain = Tiled(Obj("CrossAdCurtain", 0, 0, -5.5f, go), "curtain", 1280, 720);
+        Box(ad.Curtain.gameObject, 17.8f, 10);
         CrossAdButton Button(string name, float x, float y, CrossAdButtonType type)
         {
             var button = Obj(name, x, y, -6, go);

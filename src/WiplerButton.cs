@@ -29,10 +29,10 @@ public class WiplerButton : MonoBehaviour {
 
 	internal void OnMouseDown()
 	{
+		// The flag is set so a tap on the button, with or without a Wipler, is not also handled as a shot.
+		PlayerInputmanager.instance.leaveOneClick = true;
 		if (Wiplers <= 0)
 			return;
-		// The flag is set so the tap that uses the Wipler is not also handled as a shot.
-		PlayerInputmanager.instance.leaveOneClick = true;
 		Wiplers--;
 		updateWiplersCount ();
 		// Zombies already dying are left to finish, so none goes back to its pool twice.

@@ -13,7 +13,6 @@ public class ZombieBasic : MonoBehaviour {
 	public float walkSpeed;
 	public float attackDistance = 2f;
 	public float dieDelay = 1.5f;
-	public int State;
 	public bool attacking;
 	public bool Died;
 	public EnemyCollider[] colliders;
@@ -43,7 +42,17 @@ public class ZombieBasic : MonoBehaviour {
 		ChangeStateMachine (1);
 	}
 
+	/// <summary>
+	/// A coin still out from an earlier death is left to finish (it is destroyed then), and a fresh
+	/// one waits on the zombie, so each death pops its coin from the zombie.
+	/// </summary>
 	public void Enable(){
+		if (coin.poped) {
+			Coin spare = (Coin)Instantiate (coin, transform.position, Quaternion.identity);
+			coin.CoinParent = null;
+			coin = spare;
+			coin.Reset ();
+		}
 		healt = initialHealth;
 		attacking = false;
 		Died = false;
@@ -75,7 +84,6 @@ public class ZombieBasic : MonoBehaviour {
 
 	public void ChangeStateMachine(int state){
 		anim.SetInteger ("State", state);
-		State = state;
 	}
 
 	/// <summary>

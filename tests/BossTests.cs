@@ -19,18 +19,21 @@ public class BossTests : Run
 
     void Until(float time) => Defend(time - Time.realtimeSinceStartup);
 
-    /// <summary>One shot at the boss's head, shielded or open, well inside the phase and with no zombie in the way.</summary>
-    void ShootHead(bool shielded)
+    /// <summary>One shot at the boss's head, shielded or open, well inside the phase and with no zombie or earlier shot in the way; the damage it dealt.</summary>
+    float ShootHead(bool shielded)
     {
         bool Ready() => boss.blocked == shielded && boss.AttackTimer >= 1 && !MyPlayer.instance.reloading
-            && !Zombies.Any(z => !z.Died && z.transform.position.x > -2.5f);
+            && !Zombies.Any(z => !z.Died && z.transform.position.x > -2.5f)
+            && !Engine.SceneObjects.Any(o => o.GetComponent<Bullet>() is Bullet b && b.activated && b.transform.position.x > boss.transform.position.x);
         while (boss.healt > 0 && !Ready())
         {
             Defend(0.1f);
             Assert.False(Over);
         }
+        float health = boss.healt;
         ShootAt(boss.bodyParts[0].transform.position);
         Driver.Wait(0.3f);
+        return health - boss.healt;
     }
 
     void Kill()
@@ -61,9 +64,7 @@ public class BossTests : Run
         Assert.True(boss.blocked);
         Assert.Equal(1, boss.anim.GetInteger("State"));
         Assert.Contains("sound BossShield", Lines);
-        float health = boss.healt;
-        ShootHead(true);
-        Assert.Equal(health, boss.healt);
+        Assert.Equal(0, ShootHead(true));
         Assert.Contains(Engine.SceneObjects, o => o.name == "BossSpark(Clone)");
         Until(start + 12);
         Assert.False(boss.blocked);
@@ -72,8 +73,7 @@ public class BossTests : Run
         Until(start + 16.1f);
         Assert.Contains("sound BossAttack", Lines);
         Assert.True(boss.blocked);
-        ShootHead(false);
-        Assert.Equal(health - 3, boss.healt);
+        Assert.Equal(3, ShootHead(false));
         Assert.Contains("sound BossHit", Lines);
 
         Kill();

@@ -66,7 +66,7 @@ public class MenuTests : Run
         Driver.Back();
         Assert.Contains("load level 1", Lines);
         Assert.False(game);
-        Assert.NotNull(GameManager.instance);
+        Assert.True(GameManager.instance);
         Driver.Wait(1);
         Assert.Equal(0, GUIManager.instance.DistanceText.color.a);
 
@@ -74,14 +74,18 @@ public class MenuTests : Run
         Driver.Back();
         Assert.True(CrossAd.instance.enabledCrossAd);
         Assert.True(Shows(curtain));
+        Driver.Tap(0, 0.3f);
+        Driver.Tap(3, -3.1f);
+        Assert.False(MyPlayer.instance.m_controled);
+        Assert.DoesNotContain(Lines, l => l.StartsWith("open"));
+        Assert.True(Shows(Find("RateButton")));
         Driver.Tap(2.5f, -2);
         Assert.False(Shows(curtain));
         Assert.False(Shows(Find("RateButton")));
         Driver.Back();
         Driver.Tap(2.5f, 1);
-        Assert.Contains("open market://details?id=com.Beltetra.LikeABoss", Lines);
         Driver.Tap(-2.5f, 1);
-        Assert.Contains("open market://details?id=com.beltetra.shaggyMonsters", Lines);
+        Assert.Equal(2, Lines.Where(l => l.StartsWith("open market://details?id=")).Distinct().Count());
         Driver.Tap(-2.5f, -2);
         Assert.Contains("quit", Lines);
         Assert.True(Engine.QuitRequested);

@@ -108,7 +108,6 @@ public class SceneryTests : Run
     {
         Start(2);
         var hand = Find("Hand").transform;
-        var muzzle = Find("Muzzle").transform.position;
         Driver.Tap(0, 2);
         Assert.Equal(new Vector3(0, 2, 0).ToString(), Find("Crosshair").transform.position.ToString());
         var dir = (new Vector3(0, 2, 0) - hand.position).normalized;
@@ -117,13 +116,15 @@ public class SceneryTests : Run
         var bullet = Engine.SceneObjects.Single(o => o.name == "Bullet(Clone)");
         var velocity = bullet.GetComponent<Rigidbody>().velocity;
         Assert.Equal(dir.x, velocity.normalized.x, 1);
-        Assert.True(bullet.transform.position.x < muzzle.x);
+        var off = bullet.transform.position - hand.position;
+        Assert.True(off.x < 0);
+        Assert.Equal(0, off.x * dir.y - off.y * dir.x, 1);
         var background1 = Find("Background1").transform;
         Driver.Wait(3.9f);
         Assert.Equal(0, background1.position.x);
         Driver.Wait(6.8f);
         Assert.InRange(background1.position.x, 13, 14);
-        Driver.Wait(0.6f);
-        Assert.InRange(background1.position.x, -15.3f, -14);
+        Assert.True(WaitFor(() => background1.position.x < 0, 0.6f));
+        Assert.Equal(-15.3f, background1.position.x);
     }
 }

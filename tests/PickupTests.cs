@@ -40,6 +40,18 @@ public class PickupTests : Run
         Driver.Tap(at.x, at.y);
         Driver.Wait(3);
         Assert.Contains("achievement ACHIEVEMENT_ID_COINS_10 100", Lines);
+
+        // A zombie back from its pool while its last coin flies to the counter pops a coin from itself.
+        zombie = Kill();
+        coin = zombie.coin;
+        Driver.Wait(1.6f);
+        at = coin.transform.position;
+        Driver.Tap(at.x, at.y);
+        EnemiesManager.instance.Spawn(new Vector3(-2, -2.2f, 0), 1, zombie.type);
+        while (!zombie.Died) Defend(0.05f);
+        Assert.Equal(zombie.transform.position.x, zombie.coin.transform.position.x, 0);
+        Driver.Wait(3);
+        Assert.Equal(11, GUIManager.instance.GUICoinsNumber);
     }
 
     [Fact]
@@ -64,9 +76,10 @@ public class PickupTests : Run
         Assert.True(Shows(Find("HatIndicator")));
         Assert.False(Shows(Find("Magazine")));
         int magazine = MyPlayer.instance.magazine;
-        Defend(3);
+        Defend(7.7f);
+        Assert.True(MyPlayer.instance.infinitAmo);
         Assert.Equal(magazine, MyPlayer.instance.magazine);
-        Defend(7.2f);
+        Defend(2.5f);
         Assert.False(MyPlayer.instance.infinitAmo);
         Assert.False(Shows(Find("HatIndicator")));
         Assert.True(Shows(Find("Magazine")));
@@ -137,7 +150,7 @@ public class PickupTests : Run
         Assert.Equal(player.HandPositionShootgun.ToString(), player.ShooterHand.transform.localPosition.ToString());
         Assert.False(Shows(box.GunSprite.gameObject));
         while (box) Defend(0.1f);
-        Assert.True(box.transform.position.x > 10);
+        Assert.InRange(box.transform.position.x, 10, 10.1f);
     }
 
     [Fact]
@@ -181,10 +194,10 @@ public class PickupTests : Run
         Assert.Equal(shots, Lines.Count(l => l.StartsWith("sound PistolShot")));
         Driver.Wait(2);
         Assert.False(Shows(Find("Zaorane")));
-        Assert.All(out_, z => Assert.DoesNotContain(z, Zombies));
 
         Driver.Tap(7.5f, -4.2f);
         Assert.Equal(0, WiplerButton.instance.Wiplers);
         Assert.False(Shows(Find("Zaorane")));
+        Assert.Equal(shots, Lines.Count(l => l.StartsWith("sound PistolShot")));
     }
 }

@@ -49,16 +49,19 @@ public abstract class Run : Play
         return condition();
     }
 
-    /// <summary>Taps so that the shot from the muzzle meets the point, moving at speed to the right or at velocity, as the shot drops.</summary>
+    /// <summary>
+    /// Taps so that the shot meets the point, moving at speed to the right or at velocity, as the shot drops:
+    /// on the aim line a unit short of it, clear of the coins that lie behind the zombies.
+    /// </summary>
     protected static void ShootAt(Vector3 point, float speed = 0) => ShootAt(point, Vector3.right * speed);
 
     protected static void ShootAt(Vector3 point, Vector3 velocity)
     {
-        var muzzle = PlayerInputmanager.instance.gun.transform.position;
         var hand = MyPlayer.instance.ShooterHand.transform.position;
-        float t = (point - muzzle).magnitude / 32f;
-        var at = point + velocity * (t + 2 / 60f);
-        Driver.Tap(at.x + hand.x - muzzle.x, at.y + 4.9f * t * t + hand.y - muzzle.y);
+        float t = (point - hand).magnitude / 32f;
+        var at = point + velocity * (t + 2 / 60f) + new Vector3(0, 4.9f * t * t, 0);
+        var tap = at - new Vector3(at.x - hand.x, at.y - hand.y, 0).normalized;
+        Driver.Tap(tap.x, tap.y);
     }
 
     /// <summary>Shoots the head of each zombie that comes near, as a player keeping them off does.</summary>

@@ -21,7 +21,7 @@ public class ShootingTests : Run
         Assert.Single(Lines, l => l.StartsWith("sound PistolShot"));
         Assert.Equal(210, GUIManager.instance.magazineSprite.dimensions.x);
         var bullet = Flying();
-        Assert.Equal(PlayerInputmanager.instance.gun.transform.position.ToString(), bullet.transform.position.ToString());
+        Assert.Equal(hand.position.ToString(), bullet.transform.position.ToString());
         Assert.Equal(dir.ToString(), bullet.GetComponent<Rigidbody>().velocity.normalized.ToString());
 
         Driver.Tap(8.2f, 4.4f);
@@ -171,6 +171,15 @@ public class ShootingTests : Run
     public void Kill_achievements_report_at_their_counts_and_a_crawler_head_hit_resets_its_jump()
     {
         StartRun();
+        bool Due(ZombieCraul c) => !c.Died && !c.attacking && c.transform.position.x < 0 && c.jumpTimer > c.jumpDelay - 0.5f;
+        while (!Zombies.OfType<ZombieCraul>().Any(Due)) Defend(0.05f);
+        var leaper = Zombies.OfType<ZombieCraul>().First(Due);
+        float x = leaper.transform.position.x;
+        Assert.True(WaitFor(() => leaper.jumpTimer < 0.1f, 0.6f));
+        Assert.True(leaper.transform.position.x - x > leaper.jumpDistance);
+        Assert.Equal(2, leaper.anim.GetInteger("State"));
+        Driver.Wait(0.1f);
+
         bool Clear(ZombieBasic c) => c.type == EnemyType.Croul && c.transform.position.x > -4 && ((ZombieCraul)c).jumpTimer < 2
             && !Zombies.Any(z => !z.Died && z.transform.position.x > c.transform.position.x);
         while (!Zombies.Any(Clear)) Defend(0.1f);
