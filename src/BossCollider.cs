@@ -32,6 +32,9 @@ public class BossCollider : MonoBehaviour {
 				particle.GetComponent<Renderer> ().sortingOrder = 5;
 				return;
 			}
+			// A boss with no health left is dying or running out: further hits deal nothing.
+			if (boss.healt <= 0)
+				return;
 
 			boss.gameObject.tag = "Enemy";
 			// Reaching here means the guard is down, so damage is tripled. For example, a

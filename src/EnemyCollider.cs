@@ -29,8 +29,9 @@ public class EnemyCollider : MonoBehaviour {
     void OnTriggerEnter(Collider other)
     {
         // Only objects tagged "Bullet" count, and each must carry a Bullet component or the
-        // GetComponent call throws.
-        if(other.gameObject.tag == "Bullet")
+        // GetComponent call throws. A zombie with no health left is already dead, so a further hit
+        // counts no second kill.
+        if(other.gameObject.tag == "Bullet" && zombie.healt > 0)
         {
             float damage = other.gameObject.transform.GetComponent<Bullet>().m_damage;
             // Head hits deal triple damage, e.g. a bullet with m_damage 2 removes 6 health where a
@@ -55,16 +56,13 @@ public class EnemyCollider : MonoBehaviour {
                     // counts in both.
                     GUIManager.instance.GUIHeadshots++;
                     zombie.Die();
-                    // Kills are counted here per collider, so if two part colliders are struck in
-                    // the same frame after health reaches 0 the kill can be counted twice.
                     GUIManager.instance.GUIZombiesKills++;
 
                     //Achivments check
                     if (GUIManager.instance.GUIZombiesKills == 10)
                     {
                         // Each milestone uses ==, so it reports only on the kill that lands
-                        // exactly on it; skipping a value past it by a double count would miss
-                        // that achievement.
+                        // exactly on it.
                         Social.ReportProgress("ACHIEVEMENT_ID_ZOMBIES_10", 100, success => { });
                     }
                     if (GUIManager.instance.GUIZombiesKills == 50)

@@ -63,6 +63,7 @@ public class HatPowerUp : MonoBehaviour
 
     void Collect()
     {
+        transform.GetComponent<Collider>().enabled = false;
         HatSprite.GetComponent<Renderer>().sortingLayerName = "Player";
         MyPlayer.instance.PlayHatCollect();
         Vector3[] spawnhatpath = new Vector3[3];
@@ -83,8 +84,8 @@ public class HatPowerUp : MonoBehaviour
     }
 
     /// <summary>
-    /// iTween onComplete target; the buff only starts once the hat has landed, and the collider is
-    /// disabled so it cannot be collected again.
+    /// iTween onComplete target; the buff only starts once the hat has landed, and the collider, off
+    /// since the tap, stays disabled so it cannot be collected again.
     /// </summary>
     void onHead()
     {

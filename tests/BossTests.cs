@@ -79,6 +79,10 @@ public class BossTests : Run
         Kill();
         Assert.Equal(4, boss.anim.GetInteger("State"));
         Assert.Contains("sound BossDie", Lines);
+        int kills = GUIManager.instance.GUIZombiesKills;
+        Assert.Equal(0, ShootHead(false));
+        Assert.Equal(kills, GUIManager.instance.GUIZombiesKills);
+        Assert.Equal(1, Count("sound BossDie"));
         Until(Time.realtimeSinceStartup + 1.6f);
         Assert.Equal(BossState.RunOut, boss.bossState);
         float x = boss.transform.position.x;
