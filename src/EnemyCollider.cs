@@ -29,9 +29,9 @@ public class EnemyCollider : MonoBehaviour {
     void OnTriggerEnter(Collider other)
     {
         // Only objects tagged "Bullet" count, and each must carry a Bullet component or the
-        // GetComponent call throws. A zombie with no health left is already dead, so a further hit
-        // counts no second kill.
-        if(other.gameObject.tag == "Bullet" && zombie.healt > 0)
+        // GetComponent call throws. A zombie that has already died, shot or wiped, takes no further
+        // hit, so no kill is counted twice.
+        if(other.gameObject.tag == "Bullet" && !zombie.Died)
         {
             float damage = other.gameObject.transform.GetComponent<Bullet>().m_damage;
             // Head hits deal triple damage, e.g. a bullet with m_damage 2 removes 6 health where a
