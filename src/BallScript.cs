@@ -44,7 +44,7 @@ public class BallScript : MonoBehaviour {
 		iTween.Stop (FalseGameObject);
 		transform.parent = null;
 		Vector3 euler = new Vector3(0, 90, 0);
-		transform.transform.eulerAngles = euler;
+		transform.eulerAngles = euler;
 		activated = false;
 		m_lifetime = 0f;
 		transform.GetComponent<Rigidbody>().useGravity = false;
@@ -73,7 +73,7 @@ public class BallScript : MonoBehaviour {
 
 	void OnTriggerEnter(Collider other){
 		print ("tag:" + other.gameObject.tag);
-		if ((other.gameObject).tag == "Player") {
+		if (other.gameObject.tag == "Player") {
 			print ("tag:" + other.gameObject.tag);
 			// Only an active ball hurts the player. A bullet hit below deactivates it either way.
 			if (activated == true) {
@@ -83,7 +83,7 @@ public class BallScript : MonoBehaviour {
 				Deactivate ();
 			}	
 		}
-		if ((other.gameObject).tag == "Bullet") {		
+		if (other.gameObject.tag == "Bullet") {		
 			ParticleSystem particle = (ParticleSystem)Instantiate (hitParticle, Vector3.zero, Quaternion.identity);
 			particle.transform.position = transform.position;
 			Deactivate();

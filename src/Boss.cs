@@ -73,8 +73,7 @@ public class Boss : MonoBehaviour {
 			// The boss walks right at walkSpeed plus the scroll speed until it passes x = -4.
 			Vector3 position = transform.position + Vector3.right * Time.deltaTime * walkSpeed + Vector3.right * Time.deltaTime * BackgroundManager.instance.scrollSpeed;
 			transform.position = position;
-			Vector3 position_ = transform.position;
-			if( position_.x > -4){
+			if( transform.position.x > -4){
 				bossState = BossState.OnPosition;
 				ChangeStateMachine(0);
 				m_attack_state =0;
