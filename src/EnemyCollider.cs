@@ -10,9 +10,6 @@ public class EnemyCollider : MonoBehaviour {
 
     public BodyPartCollider ColliderType;
 
-    public EnemyCollider() {
-    }
-
     void Start()
     {
 
