@@ -161,11 +161,11 @@ public class EnemiesManager : MonoBehaviour {
 	/// <summary>
 	/// This covers every instance in AllEnemies, including idle pooled ones.
 	/// </summary>
-	public void Pouse(bool poused)
+	public void Pouse(bool resume)
 	{
 		foreach(ZombieBasic z in AllEnemies)
 		{
-			if(poused)
+			if(resume)
 			{
 				z.anim.StopPlayback();
 			}else{

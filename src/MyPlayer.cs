@@ -44,11 +44,11 @@ public class MyPlayer : MonoBehaviour
         ControlledPlayer(false);
     }
     /// <summary>
-    /// Pause passes false and resume passes true, so the argument is inverted relative to its name.
+    /// Pause passes false and resume passes true.
     /// </summary>
-    public void Pouse(bool poused)
+    public void Pouse(bool resume)
     {
-        if (poused) PlayerAnimator.StopPlayback();
+        if (resume) PlayerAnimator.StopPlayback();
         else PlayerAnimator.StartPlayback();
     }
 
